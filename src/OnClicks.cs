@@ -80,9 +80,19 @@ public class OnClicks : MonoBehaviour {
         SceneManager.LoadScene("Game");
     }
 
+    /// <summary>
+    /// Asks the store for the remove-ads product; once it is paid, "RA" = 12 turns the ads off.
+    /// </summary>
     public void RemoveAds()
     {
         Data.instance.audio_tap.Play();
+        Store.Buy("remove_ads", paid =>
+        {
+            if (paid)
+            {
+                PlayerPrefs.SetInt("RA", 12);
+            }
+        });
     }
 
     public void ShowRewardedAd()
