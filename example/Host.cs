@@ -99,7 +99,7 @@ public static class Host {
 		}
 	}
 
-	/// <summary>The screen as text: the shown panels and texts, the world's objects and Data's counts.</summary>
+	/// <summary>The screen as text: Data's counts, the shown panels and texts, and where the world's objects are.</summary>
 	static void Show(){
 		Data data = Data.instance;
 		Console.WriteLine("scene " + Scenes.current + ": score " + data.scores + ", best " + data.bestScore
@@ -108,11 +108,7 @@ public static class Host {
 		Console.WriteLine("texts: " + string.Join(" | ", Object.FindObjectsOfType(typeof(Text)).Cast<Text>()
 			.Where(t => t.enabled && t.text != "").Select(t => t.gameObject.name + " \"" + t.text.Replace("\n", " ").Trim() + "\"")));
 		Console.WriteLine("world: " + string.Join(", ", Object.FindObjectsOfType(typeof(Renderer)).Cast<Renderer>()
-			.GroupBy(r => r.gameObject.name).Select(g => g.Key + " x" + g.Count())));
-		Player player = (Player)Object.FindObjectOfType(typeof(Player));
-		if (player != null) {
-			Console.WriteLine("plane at " + (Vector2)player.transform.position);
-		}
+			.Select(r => r.gameObject.name + " " + (Vector2)r.transform.position).OrderBy(o => o)));
 	}
 
 	static string PathOf(GameObject go){

@@ -109,6 +109,7 @@ public static class Scenes {
 		foreach (string text in new[] { "Tap", "NewRecord", "ThreeD" }) {
 			Set(data, text, Label(text, data.panelScores));
 		}
+		data.NewRecord.text = "New record";
 		foreach (string text in new[] { "RateIt", "RateItBtnYes", "RateItBtnLater", "RateItBtnNever" }) {
 			Set(data, text, Label(text, data.panelRateIt));
 		}

@@ -92,7 +92,7 @@ namespace UnityEngine {
 	/// <summary>An orthographic camera; Camera.main is the active one tagged MainCamera.</summary>
 	public class Camera : Component {
 
-		public float orthographicSize = 5;
+		float orthographicSize = 5;
 
 		public static Camera main {
 			get {

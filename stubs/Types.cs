@@ -76,7 +76,7 @@ namespace UnityEngine {
 		public static int height = 720;
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public enum KeyCode { Space, Escape }
 
