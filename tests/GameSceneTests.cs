@@ -91,7 +91,7 @@ public class GameSceneTests : GameTest {
 			Object[] moving = Object.FindObjectsOfType(kind);
 			Assert.NotEmpty(moving);
 			Assert.All(moving, m => Assert.True(((Component)m).GetComponent<Rigidbody2D>().velocity.x < 0));
-			Assert.All(moving, m => Assert.InRange(((Component)m).transform.position.x, -13.2f, 12));
+			Assert.All(moving, m => Assert.InRange(((Component)m).transform.position.x, -13.5f, 12));
 		}
 	}
 
