@@ -302,14 +302,21 @@ namespace UnityEngine {
 			scene = new List<GameObject>();
 			invokes.Clear();
 			old.ForEach(o => o.inScene = false);
-			old.ForEach(Refresh);
+			RefreshScripts(old);
 			loading = true;
 			try {
 				SceneManagement.SceneManager.scenes[name]();
 			} finally {
 				loading = false;
 			}
-			scene.ToList().ForEach(Refresh);
+			RefreshScripts(scene);
+		}
+
+		/// <summary>Each script of these objects once, in the objects' order.</summary>
+		static void RefreshScripts(List<GameObject> objects){
+			foreach (MonoBehaviour script in objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList()) {
+				script.Refresh();
+			}
 		}
 	}
 }

@@ -154,10 +154,7 @@ public class GameSceneTests : GameTest {
 	public void RewardedAd_FinishedGives25Stars(){
 		Launch("StarsCount=10");
 		Play("click OnClicks.StartGame");
-		for (int death = 1; death <= 3; death++) {
-			Play(death > 1 ? "click OnClicks.reStartGame" : "show");
-			Crash();
-		}
+		Die(3);
 		Play("click OnClicks.ShowRewardedAd");
 
 		Assert.Equal((35, 35), (data.starsCount, Saved("StarsCount")));
@@ -170,10 +167,7 @@ public class GameSceneTests : GameTest {
 		foreach (ShowResult outcome in new[] { ShowResult.Skipped, ShowResult.Failed }) {
 			Launch("StarsCount=10");
 			Play("click OnClicks.StartGame");
-			for (int death = 1; death <= 3; death++) {
-				Play(death > 1 ? "click OnClicks.reStartGame" : "show");
-				Crash();
-			}
+			Die(3);
 			Advertisement.outcome = outcome;
 			Play("click OnClicks.ShowRewardedAd");
 
@@ -213,10 +207,7 @@ public class GameSceneTests : GameTest {
 		}
 		Launch("BestScore=14");
 		Play("click OnClicks.StartGame");
-		for (int death = 1; death <= 5; death++) {
-			Play("click OnClicks.reStartGame");
-			Crash();
-		}
+		Die(5);
 		Assert.False(data.panelRateIt.activeSelf);
 	}
 
@@ -224,20 +215,15 @@ public class GameSceneTests : GameTest {
 	public void RateIt_YesRatesNoClosesNeverStopsThePrompt(){
 		Launch("BestScore=15");
 		Play("click OnClicks.StartGame");
-		for (int death = 1; death <= 5; death++) {
-			Play("click OnClicks.reStartGame");
-			Crash();
-		}
+		Die(5);
 		Play("click OnClicks.RateIt No");
 		Assert.False(data.panelRateIt.activeSelf);
 		Assert.Equal(0, Saved("rated"));
 
 		Play("click OnClicks.RateIt Never");
 		Assert.Equal(29, Saved("rated"));
-		for (int death = 1; death <= 5; death++) {
-			Play("click OnClicks.reStartGame");
-			Crash();
-		}
+		Play("click OnClicks.reStartGame");
+		Die(5);
 		Assert.False(data.panelRateIt.activeSelf);
 
 		Play("click OnClicks.RateIt Yes");

@@ -72,6 +72,16 @@ public abstract class GameTest : IDisposable {
 		}
 	}
 
+	/// <summary>Dies that many times, restarting between the runs.</summary>
+	protected void Die(int times){
+		for (int death = 1; death <= times; death++) {
+			if (death > 1) {
+				Play("click OnClicks.reStartGame");
+			}
+			Crash();
+		}
+	}
+
 	/// <summary>
 	/// Holds and releases as a player would, to keep the plane near that height, until it dies,
 	/// the time is up or the goal is met.
