@@ -53,7 +53,7 @@ public class CreateGame : MonoBehaviour {
 		bgd.name = "Background";
 
 		// #03 создать игрока из определнного меню
-		GameObject prefab = new GameObject ();
+		GameObject prefab;
 		int num = Data.instance.player_num;
 		// Any player_num outside 1 to 5 spawns player_1, matching the default Data uses when
 		// nothing is saved.

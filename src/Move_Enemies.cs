@@ -42,8 +42,7 @@ public class Move_Enemies : MonoBehaviour {
             velocity = new Vector2(-Random.Range(4, 6), 0f);
         }
         if (Data.instance.scores >= 10 & Data.instance.scores < 15) {
-            // This band can only give 5, because the upper bound is excluded.
-            velocity = new Vector2(-Random.Range(5, 6), 0f);
+            velocity = new Vector2(-Random.Range(5, 7), 0f);
         }
         if (Data.instance.scores >= 15 & Data.instance.scores < 20) {
             velocity = new Vector2(-Random.Range(6, 8), 0f);
@@ -98,9 +97,10 @@ public class Move_Enemies : MonoBehaviour {
         // The explosion and sound only play when the hit happens horizontally on screen.
         // Off-screen hits are recycled silently.
         if (pos.x > 0 & pos.x < Screen.width) { 
-            // getObj returns null when the explosion pool is empty.
+            // getObj returns null when the explosion pool is empty; the hit then shows no explosion.
             GameObject explosion = ObjPool.instance.explosions.getObj();
-            explosion.transform.position = this.gameObject.transform.position;
+            if (explosion != null)
+                explosion.transform.position = this.gameObject.transform.position;
             Data.instance.audio_contact.Play();
         }
         ObjPool.instance.enemies.putObj(this.gameObject);

@@ -197,9 +197,10 @@ public class Player : MonoBehaviour {
         // The player is deactivated before the explosion is placed. Its transform stays readable,
         // so the position is still valid.
         gameObject.SetActive(false);
-        // getObj returns null when the explosion pool is empty.
+        // getObj returns null when the explosion pool is empty; the death then shows no explosion.
         GameObject explosion = ObjPool.instance.explosions.getObj();
-        explosion.transform.position = this.gameObject.transform.position;
+        if (explosion != null)
+            explosion.transform.position = this.gameObject.transform.position;
         Data.instance.audio_contact.Play();
         Data.instance.audio_fly.pitch = 1;
         Data.instance.audio_fly.Stop();

@@ -102,8 +102,15 @@ public class GameSceneTests : GameTest {
 		Crash();
 		data.scores = 12;
 		Play("wait 15");
+		var speeds = new System.Collections.Generic.List<float>();
+		for (int second = 0; second < 15; second++) {
+			Play("wait 1");
+			speeds.AddRange(Object.FindObjectsOfType(typeof(Move_Enemies)).Select(e => ((Component)e).GetComponent<Rigidbody2D>().velocity.x));
+		}
 
-		Assert.All(Object.FindObjectsOfType(typeof(Move_Enemies)), e => Assert.Equal(-5, ((Component)e).GetComponent<Rigidbody2D>().velocity.x));
+		Assert.Contains(-6, speeds);
+		Assert.Contains(-5, speeds);
+		Assert.All(speeds, v => Assert.InRange(v, -6, -5));
 		Assert.All(Object.FindObjectsOfType(typeof(Move_Mountain)), m => Assert.Equal(-8, ((Component)m).GetComponent<Rigidbody2D>().velocity.x));
 	}
 
@@ -135,6 +142,24 @@ public class GameSceneTests : GameTest {
 
 		Play("wait 5.1");
 		Assert.Equal(0, Count("explosion(Clone)"));
+	}
+
+	[Fact]
+	public void HittingAnEnemy_WithEveryExplosionInUse_StillEndsTheRunAndRecyclesTheEnemy(){
+		Launch();
+		Play("click OnClicks.StartGame", "hold");
+		Move_Enemies enemy = FindObject<Move_Enemies>();
+		Fly(enemy.transform.position.y, 10, () => enemy.transform.position.x < plane.transform.position.x + 2);
+		// Every explosion is taken, as when ten went off within the last 5 seconds.
+		while (ObjPool.instance.explosions.getObj() != null) {
+		}
+		Fly(enemy.transform.position.y, 10);
+
+		Assert.Null(plane);
+		Assert.False(enemy.gameObject.activeSelf);
+		Assert.True(data.audio_contact.isPlaying);
+		Assert.True(data.panelGameOver.activeSelf);
+		Assert.Equal(1, Saved("rateCount"));
 	}
 
 	[Fact]
