@@ -49,7 +49,7 @@ public class CreateGame : MonoBehaviour {
 		}
 
 		// #02 создать фон
-		GameObject bgd = (GameObject)Instantiate (world.bgd);
+		GameObject bgd = Instantiate (world.bgd);
 		bgd.name = "Background";
 
 		// #03 создать игрока из определнного меню
@@ -59,22 +59,22 @@ public class CreateGame : MonoBehaviour {
 		// nothing is saved.
 		switch (num) {
 		case 1:
-			prefab = (GameObject)Instantiate (players.player_1);
+			prefab = Instantiate (players.player_1);
 			break;
 		case 2:
-			prefab = (GameObject)Instantiate (players.player_2);
+			prefab = Instantiate (players.player_2);
 			break;
 		case 3:
-			prefab = (GameObject)Instantiate (players.player_3);
+			prefab = Instantiate (players.player_3);
 			break;
 		case 4:
-			prefab = (GameObject)Instantiate (players.player_4);
+			prefab = Instantiate (players.player_4);
 			break;
 		case 5:
-			prefab = (GameObject)Instantiate (players.player_5);
+			prefab = Instantiate (players.player_5);
 			break;
 		default:
-			prefab = (GameObject)Instantiate (players.player_1);
+			prefab = Instantiate (players.player_1);
 			break;
 		}
 		prefab.name = "Player";
@@ -89,7 +89,7 @@ public class CreateGame : MonoBehaviour {
 		Invoke ("CreateCloudFirst",0f);
 		Invoke ("CreateCloud",0f);
 		// The first star waits 7 to 14 seconds instead of appearing at once.
-		Invoke ("CreateStar", (float)Random.Range(stars_delay_min,stars_delay_max));
+		Invoke ("CreateStar", Random.Range(stars_delay_min,stars_delay_max));
 
 	}
 
@@ -118,7 +118,7 @@ public class CreateGame : MonoBehaviour {
 		// not at all.
 		for (int i = 0; i < MOUNTAINS_COUNT; i++) {
 			ObjPool.instance.mountains.putObj (
-				(GameObject)Instantiate (listMountains [Random.Range(0, listMountains.Count)])
+				Instantiate (listMountains [Random.Range(0, listMountains.Count)])
 			);
 		}
 
@@ -136,7 +136,7 @@ public class CreateGame : MonoBehaviour {
 		};
 		for (int i = 0; i < CLOUDS_COUNT; i++) {
 			ObjPool.instance.clouds.putObj (
-				(GameObject)Instantiate (listClouds [Random.Range(0, listClouds.Count)])
+				Instantiate (listClouds [Random.Range(0, listClouds.Count)])
 			);
 		}
 
@@ -149,19 +149,19 @@ public class CreateGame : MonoBehaviour {
 		};
 		for (int i = 0; i < ENEMIES_COUNT; i++) {
 			ObjPool.instance.enemies.putObj (
-				(GameObject)Instantiate (listEnemies [Random.Range(0, listEnemies.Count)])
+				Instantiate (listEnemies [Random.Range(0, listEnemies.Count)])
 			);
 		}
 
 		for (int i = 0; i < EXPLOSIONS_COUNT; i++) {
 			ObjPool.instance.explosions.putObj (
-				(GameObject)Instantiate (explosion)
+				Instantiate (explosion)
 			);
 		}
 
 		for (int i = 0; i < STARS_COUNT; i++) {
 			ObjPool.instance.stars.putObj (
-				(GameObject)Instantiate (star)
+				Instantiate (star)
 			);
 		}
 

@@ -12,10 +12,10 @@ namespace UnityEngine {
 		public string name;
 
 		/// <summary>Copies a prefab or scene object into the running scene, active like the original.</summary>
-		public static Object Instantiate(Object original){
-			GameObject copy = ((GameObject)original).Copy(null);
+		public static T Instantiate<T>(T original) where T : Object {
+			GameObject copy = ((GameObject)(Object)original).Copy(null);
 			copy.name = original.name + "(Clone)";
-			return copy;
+			return (T)(Object)copy;
 		}
 
 		/// <summary>The scripts or components of that type on the active objects of the running scene.</summary>
