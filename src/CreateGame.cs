@@ -53,31 +53,30 @@ public class CreateGame : MonoBehaviour {
 		bgd.name = "Background";
 
 		// #03 создать игрока из определнного меню
-		GameObject prefab;
-		int num = Data.instance.player_num;
+		GameObject player;
 		// Any player_num outside 1 to 5 spawns player_1, matching the default Data uses when
 		// nothing is saved.
-		switch (num) {
+		switch (Data.instance.player_num) {
 		case 1:
-			prefab = Instantiate (players.player_1);
+			player = Instantiate (players.player_1);
 			break;
 		case 2:
-			prefab = Instantiate (players.player_2);
+			player = Instantiate (players.player_2);
 			break;
 		case 3:
-			prefab = Instantiate (players.player_3);
+			player = Instantiate (players.player_3);
 			break;
 		case 4:
-			prefab = Instantiate (players.player_4);
+			player = Instantiate (players.player_4);
 			break;
 		case 5:
-			prefab = Instantiate (players.player_5);
+			player = Instantiate (players.player_5);
 			break;
 		default:
-			prefab = Instantiate (players.player_1);
+			player = Instantiate (players.player_1);
 			break;
 		}
-		prefab.name = "Player";
+		player.name = "Player";
 
 		// Pools are filled before the spawners below run, because every spawner takes objects from
 		// them immediately.
@@ -171,7 +170,7 @@ public class CreateGame : MonoBehaviour {
 		// The delay is read before the score check below, so a faster tier takes effect one spawn
 		// later. Dividing by ten turns 25..29 into 2.5 to 2.9 seconds.
 		float delay = Random.Range (enemy_delay_min, enemy_delay_max);
-		GameObject enemy = ObjPool.instance.enemies.getObj ();
+		ObjPool.instance.enemies.getObj ();
 		// Non-short-circuit & gives the same result as && here because both sides are plain
 		// comparisons.
 		if (Data.instance.scores >= 10 & Data.instance.scores < 15) {
@@ -194,7 +193,7 @@ public class CreateGame : MonoBehaviour {
 		// Like enemies, the new delay range applies from the next spawn. For example, at 30 points
 		// or more the range 3..4 gives 0.3 to 0.4 seconds.
 		float delay = Random.Range (mountain_delay_min, mountain_delay_max);
-		GameObject mountain = ObjPool.instance.mountains.getObj ();
+		ObjPool.instance.mountains.getObj ();
 		if (Data.instance.scores >= 5 & Data.instance.scores < 10) {
 			mountain_delay_min = 7;
 			mountain_delay_max = 9;
@@ -220,7 +219,7 @@ public class CreateGame : MonoBehaviour {
 
 	void CreateStar(){
 		float delay = Random.Range (stars_delay_min, stars_delay_max);
-		GameObject star = ObjPool.instance.stars.getObj ();
+		ObjPool.instance.stars.getObj ();
 		// Star delays are not divided by ten, so stars come every 7 to 14 seconds whatever the
 		// score.
 		Invoke ("CreateStar", delay);
@@ -250,7 +249,7 @@ public class CreateGame : MonoBehaviour {
 	void CreateCloud(){
 		// Cloud delays are also whole seconds, 15 to 19, and do not change with the score.
 		float delay = Random.Range (cloud_delay_min, cloud_delay_max);
-		GameObject cloud = ObjPool.instance.clouds.getObj ();
+		ObjPool.instance.clouds.getObj ();
 
 		Invoke ("CreateCloud", delay);
 	}

@@ -46,8 +46,7 @@ public class Player : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-        bool adShow = Advertisement.isShowing;
-        if (!adShow)
+        if (!Advertisement.isShowing)
         {
             // While an ad is showing, input does not unfreeze the game. A touch counts only in the
             // Began, Moved or Ended phase; Stationary does not count, while a mouse button or
