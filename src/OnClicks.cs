@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityEngine.Advertisements;
@@ -7,7 +6,6 @@ using UnityEngine.Advertisements;
 public class OnClicks : MonoBehaviour {
     public GameObject soundOnBtn;
     public GameObject soundOffBtn;
-    private static Dictionary<string, int> oi; 
 
     /// <summary>
     /// A missing "SoundOn" key reads as 0 and is stored as 1, so sound starts on. Any value other
