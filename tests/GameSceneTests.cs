@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-/// <summary>The jobs of the game scene "Game" (G1 to G9), and the rules they rest on.</summary>
+/// <summary>The game scene "Game": start, flight, scoring, traffic, stars, deaths, ads, restarts and the rate prompt, and the rules they rest on.</summary>
 public class GameSceneTests : GameTest {
 
 	[Fact]

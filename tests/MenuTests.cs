@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The jobs of the menu scene "Start" (M1 to M10), and the rules they rest on.</summary>
+/// <summary>The menu scene "Start": launch, sound, shop, reset, leaderboard, contact, rating, play and the back button, and the rules they rest on.</summary>
 public class MenuTests : GameTest {
 
 	[Fact]

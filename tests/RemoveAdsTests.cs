@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>M8: RemoveAds buys the remove-ads product from the store; once paid, no ad loads or shows.</summary>
+/// <summary>RemoveAds buys the remove-ads product from the store; once paid, no ad loads or shows.</summary>
 public class RemoveAdsTests : GameTest {
 
 	[Fact]
